@@ -10,7 +10,7 @@ using System.Drawing;
 
 using KaixinHelper;
 using System.Collections.Generic;
-using PluginManager;
+using PluginHelper;
 
 #endregion
 
