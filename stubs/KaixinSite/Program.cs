@@ -37,7 +37,6 @@ namespace KaixinSite
                 HttpListenerContext context = listener.GetContext();
                 HttpListenerRequest request = context.Request;
                 byte[] body = new byte[0];
-                context.Response.KeepAlive = false;
                 if (request.Url.AbsolutePath == "/login")
                 {
                     string form = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
