@@ -5,12 +5,13 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using KaixinHelper;
 using SNSCenter;
 using Xunit;
 
 /// <summary>
-/// SNSCenter started through its own Main; every message box is closed as soon as it shows and
-/// its text kept in Messages. All starts share one thread that keeps handling messages between
+/// SNSCenter started through its own Main, or as the given start opens it; every message box is
+/// closed as soon as it shows and its text kept in Messages. All starts share one thread that keeps handling messages between
 /// them, as the program's does: Mono posts the site requests' asynchronous work to the first
 /// thread that ran a window.
 /// </summary>
@@ -20,13 +21,19 @@ class Window : IDisposable
     private static AutoResetEvent start = new AutoResetEvent(false);
     private static AutoResetEvent ended = new AutoResetEvent(false);
     private static Thread main;
+    private static ThreadStart run;
     public FrmLogin Form;
     public List<string> Messages = new List<string>();
     private bool running = true;
     private Thread watcher;
 
-    public Window()
+    public Window() : this(delegate { typeof(FrmLogin).Assembly.EntryPoint.Invoke(null, null); })
     {
+    }
+
+    public Window(ThreadStart open)
+    {
+        run = open;
         if (main == null)
         {
             main = new Thread(delegate()
@@ -35,7 +42,7 @@ class Window : IDisposable
                 {
                     while (!start.WaitOne(50))
                         Application.DoEvents();
-                    typeof(FrmLogin).Assembly.EntryPoint.Invoke(null, null);
+                    run();
                     ended.Set();
                 }
             });
@@ -142,6 +149,23 @@ class Window : IDisposable
         WaitFor(delegate { bool enabled = false; Do(delegate { enabled = Form.Enabled; }); return enabled; });
     }
 
+    /// <summary>
+    /// Enters the code of the verify picture shown and logs in with 验证.
+    /// </summary>
+    public void Verify(Site site, int loggedIn)
+    {
+        string code = site.NextCode();
+        PictureBox picture = Get<PictureBox>("picB_VerifyCode");
+        Panel panel = Get<Panel>("pl_VerifyLogin");
+        WaitFor(delegate { return picture.Image != null && panel.Enabled; });
+        Do(delegate
+        {
+            Get<TextBox>("txb_VerifyCode").Text = code;
+            Get<Button>("btn_VerifyLogin").PerformClick();
+        });
+        WaitFor(delegate { return LoggedIn().Length == loggedIn; });
+    }
+
     public void Dispose()
     {
         Do(delegate { Form.Close(); });
@@ -173,6 +197,26 @@ public class FrmLoginTests
     }
 
     [Fact]
+    public void AnAccountLoggedInBesideAGivenMainIsSecond()
+    {
+        UserInfo main = new UserInfo("alice", "a1");
+        main.IsLogin = true;
+        UserInfo ended = null;
+        using (new Site("bob:b1"))
+        using (Window window = new Window(delegate
+        {
+            FrmLogin form = new FrmLogin(new List<UserInfo>(new UserInfo[] { main }), main);
+            form.EndLogin += delegate(UserInfo user) { ended = user; };
+            Application.Run(form);
+        }))
+        {
+            window.Login("bob", "b1");
+            Assert.Equal(new string[] { "bob|次", "alice|主" }, window.LoggedIn());
+        }
+        Assert.Same(main, ended);
+    }
+
+    [Fact]
     public void LoginErrorsShowTheirMessagesAndLeaveTheWindowUsable()
     {
         using (Window window = new Window())
@@ -193,21 +237,23 @@ public class FrmLoginTests
     [Fact]
     public void AfterAWrongPasswordLogsInWithTheVerifyCode()
     {
-        using (Site site = new Site("alice:a1"))
+        File.WriteAllText(Window.UsersXml, "<UserList><User><Account>bob</Account><Password>b1</Password></User></UserList>");
+        using (Site site = new Site("alice:a1", "bob:b1"))
         using (Window window = new Window())
         {
             window.Login("alice", "wrong");
             window.Login("alice", "a1");
-            string code = site.NextCode();
-            PictureBox picture = window.Get<PictureBox>("picB_VerifyCode");
-            window.WaitFor(delegate { return picture.Image != null; });
+            window.Verify(site, 1);
+            Assert.Equal("alice|主", window.LoggedIn()[0]);
+            // a remembered account logs in with its own password, not with the text boxes'
+            window.Login("bob", "wrong");
             window.Do(delegate
             {
-                window.Get<TextBox>("txb_VerifyCode").Text = code;
-                window.Get<Button>("btn_VerifyLogin").PerformClick();
+                window.Get<ListBox>("lsb_MemoryAccount").SetSelected(0, true);
+                window.Get<Button>("btn_LoginMemoried").PerformClick();
             });
-            window.WaitFor(delegate { return window.LoggedIn().Length == 1; });
-            Assert.Equal("alice|主", window.LoggedIn()[0]);
+            window.Verify(site, 2);
+            Assert.Equal("bob|次", window.LoggedIn()[0]);
         }
     }
 
@@ -251,6 +297,7 @@ public class FrmLoginTests
             });
             Assert.Equal("alice|a1", account);
             window.WaitFor(delegate { return window.LoggedIn().Length == 2; });
+            Assert.Single(window.LoggedIn(), delegate(string item) { return item.EndsWith("主"); });
         }
     }
 

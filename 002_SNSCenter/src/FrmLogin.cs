@@ -53,6 +53,7 @@ namespace SNSCenter
 		}
 		private System.ComponentModel.IContainer components = null;
 		private string VerifyRandomNum=null;
+		private UserInfo VerifyUser=null;
 		public List<KaixinHelper.UserInfo> _UserList;
 		/// <summary>
 		/// 清理所有正在使用的资源。
@@ -72,6 +73,7 @@ namespace SNSCenter
 			if (MainUser != null)
 			{
 				_MainUser = MainUser;
+				this.chb_IsMainUser.Checked = false;
 				this.chb_IsMainUser.Enabled = false;
 			}
 		}
@@ -96,7 +98,7 @@ namespace SNSCenter
 
 		private void btn_Login_Click(object sender, System.EventArgs e)
 		{
-			if (txb_Password.Text == "")
+			if (txb_Account.Text == "" || txb_Password.Text == "")
 			{
 				MessageBox.Show("请输入账号或密码.");
 			}
@@ -118,8 +120,8 @@ namespace SNSCenter
 		
 		private void btn_VerifyLogin_Click(object sender, System.EventArgs e)
 		{
-			string acc = txb_Account.Text;
-			string pwd = txb_Password.Text;
+			string acc = VerifyUser.Account;
+			string pwd = VerifyUser.Password;
 			string verifycode = txb_VerifyCode.Text;
 
 			UserInfo temp = new UserInfo(acc, pwd);
@@ -137,7 +139,7 @@ namespace SNSCenter
 				for (int j = 0; j < lsb_MemoryAccount.SelectedItems.Count; j++)
 				{
 					string acc, pwd;
-					string[] s = lsb_MemoryAccount.SelectedItems[j].ToString().Split('|');
+					string[] s = lsb_MemoryAccount.SelectedItems[j].ToString().Split(new char[] { '|' }, 2);
 					acc = s[0];
 					pwd = s[1];
 					if (!CheckIsLoginList(acc))
@@ -207,17 +209,21 @@ namespace SNSCenter
 			{
 				case 2:
 					ChangeLoginMode(true);
-					_UserList.Add(user);
-					AddToIsLoginList(user.Account, chb_IsMainUser.Checked);
-					if (chb_IsMainUser.Checked)
+					//账户列表和主账户复选框只在窗口线程上改动
+					this.Invoke((MethodInvoker)delegate
 					{
-						_MainUser = user;
-						mi = delegate
+						_UserList.Add(user);
+						AddToIsLoginList(user.Account, chb_IsMainUser.Checked);
+						if (chb_IsMainUser.Checked)
 						{
-							this.chb_IsMainUser.Checked = false;
-							this.chb_IsMainUser.Enabled = false;
-						}; this.Invoke(mi);
-					}
+							_MainUser = user;
+							mi = delegate
+							{
+								this.chb_IsMainUser.Checked = false;
+								this.chb_IsMainUser.Enabled = false;
+							}; this.Invoke(mi);
+						}
+					});
 					mi = delegate
 					{
 						this.Enabled = true;
@@ -230,6 +236,7 @@ namespace SNSCenter
 					MessageBox.Show("wap登录失败");
 					break;
 				case 0:
+					VerifyUser = user;
 					Image image = Image.FromStream(KaixinHelper.Kaixin.GetLoginVerifyImage(user, ref VerifyRandomNum));
 					this.Invoke((MethodInvoker)delegate
 					{
@@ -398,7 +405,7 @@ namespace SNSCenter
 			ListBox lsb_tmp = (ListBox)sender;
 			try
 			{
-				string[] entity = lsb_tmp.Items[lsb_tmp.SelectedIndex].ToString().Split('|');
+				string[] entity = lsb_tmp.Items[lsb_tmp.SelectedIndex].ToString().Split(new char[] { '|' }, 2);
 				txb_Account.Text = entity[0];
 				txb_Password.Text = entity[1];
 			}

@@ -75,10 +75,12 @@ namespace UpdateHelper
 			// The directory string is also used as a prefix for the file path below, so it must
 			// end with a backslash.
 			DirectoryInfo directoryInfo = new DirectoryInfo(dir);
+			if (!directoryInfo.Exists)
+				return;
 			foreach (FileInfo info in directoryInfo.GetFiles())
 			{
 				//dll or exe
-				if (info.Extension == ".dll" || info.Extension == ".exe")
+				if (info.Extension.ToLower() == ".dll" || info.Extension.ToLower() == ".exe")
 				{
 					//得到文件
 					FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(dir + info.Name);
