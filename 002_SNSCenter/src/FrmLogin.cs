@@ -36,21 +36,8 @@ namespace SNSCenter
 		private Label label1;
 		private Button btn_SaveLoginAccount;
 		private CheckBox chb_IsMainUser;
-		private _EndLogin _endLogin;
 		private UserInfo _MainUser;
-		public event _EndLogin EndLogin
-		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add
-			{
-				_endLogin += value;
-			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove
-			{
-				_endLogin -= value;
-			}
-		}
+		public event _EndLogin EndLogin;
 		private System.ComponentModel.IContainer components = null;
 		private string VerifyRandomNum=null;
 		private UserInfo VerifyUser=null;
@@ -186,7 +173,7 @@ namespace SNSCenter
 
 		private void FrmLogin_FormClosing(object sender, FormClosingEventArgs e)
 		{			
-			_endLogin(_MainUser);
+			EndLogin(_MainUser);
 		}
 
 		private void Login(UserInfo user,string verifycode,string verifyrandomnum)
