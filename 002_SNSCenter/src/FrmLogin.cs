@@ -150,7 +150,7 @@ namespace SNSCenter
 			}
 			else
 			{
-				object obj = (object)lsb_IsLoginAccount.SelectedItem;
+				object obj = lsb_IsLoginAccount.SelectedItem;
 				string[] temp = obj.ToString().Split('|');
 				string strAcc = temp[0];
 
@@ -180,7 +180,7 @@ namespace SNSCenter
 		{
 			Delegate_Login dgLogin = new Delegate_Login(Kaixin.LoginAccount);
 
-			IAsyncResult itfArAsyncResult = dgLogin.BeginInvoke(user, verifycode,verifyrandomnum, new AsyncCallback(LoginCallBack),
+			dgLogin.BeginInvoke(user, verifycode,verifyrandomnum, new AsyncCallback(LoginCallBack),
 				new LoginDelegateResult(user, dgLogin));
 		}
 
@@ -204,11 +204,8 @@ namespace SNSCenter
 						if (chb_IsMainUser.Checked)
 						{
 							_MainUser = user;
-							mi = delegate
-							{
-								this.chb_IsMainUser.Checked = false;
-								this.chb_IsMainUser.Enabled = false;
-							}; this.Invoke(mi);
+							this.chb_IsMainUser.Checked = false;
+							this.chb_IsMainUser.Enabled = false;
 						}
 					});
 					mi = delegate
@@ -298,8 +295,7 @@ namespace SNSCenter
 				shouldwrite = true;
 				foreach (XmlNode pnode in xmlDoc.SelectSingleNode("UserList").ChildNodes)
 				{
-					xmlnode = pnode;
-					XmlElement element = (XmlElement)xmlnode;
+					XmlElement element = (XmlElement)pnode;
 					if (element.Name == "User")
 					{
 						XmlNodeList nodes = element.ChildNodes;
