@@ -117,49 +117,42 @@ namespace PluginHelper
             // Callers must check Name or PluginType for null.
             try
             {
-                String file = DLL;
                 // LoadFile needs an absolute path and loads the file into a load-from-less
                 // context, so dependencies next to the add-on are not resolved automatically.
-                Assembly PluginControl = Assembly.LoadFile(file);
+                Assembly PluginAssembly = Assembly.LoadFile(DLL);
                 // Both the type and the instance are looked up by the fixed full name
                 // "Plugin.PluginClass"; an add-on without that exact type yields null here and a
                 // failure on the first GetMethod call below.
-                Type MyType = PluginControl.GetType("Plugin.PluginClass");
+                Type MyType = PluginAssembly.GetType("Plugin.PluginClass");
 
-                object obj = PluginControl.CreateInstance("Plugin.PluginClass");
+                object obj = PluginAssembly.CreateInstance("Plugin.PluginClass");
 
                 plugintype = MyType;
                 pluginobj = obj;
 
                 // Each metadata method must be public, take no parameters and return a string; a
                 // missing method or a non-string result throws and skips every later field.
-                MethodInfo PluginMN = MyType.GetMethod("PluginName");
-                String PMN = (String)PluginMN.Invoke(obj, new object[] { });
-                pluginname = PMN;
+                MethodInfo NameMethod = MyType.GetMethod("PluginName");
+                pluginname = (String)NameMethod.Invoke(obj, new object[] { });
 
-                MethodInfo PluginVS = MyType.GetMethod("PluginVersion");
-                String PVS = (String)PluginVS.Invoke(obj, new object[] { });
-                pluginversion = PVS;
+                MethodInfo VersionMethod = MyType.GetMethod("PluginVersion");
+                pluginversion = (String)VersionMethod.Invoke(obj, new object[] { });
 
-                MethodInfo PluginUTS = MyType.GetMethod("PluginUpdateTime");
-                String PUTS = (String)PluginUTS.Invoke(obj, new object[] { });
-                pluginupdatetime = PUTS;
+                MethodInfo UpdateTimeMethod = MyType.GetMethod("PluginUpdateTime");
+                pluginupdatetime = (String)UpdateTimeMethod.Invoke(obj, new object[] { });
 
-                MethodInfo PluginIS = MyType.GetMethod("PluginIntro");
-                String PIS = (String)PluginIS.Invoke(obj, new object[] { });
-                pluginintro = PIS;
+                MethodInfo IntroMethod = MyType.GetMethod("PluginIntro");
+                pluginintro = (String)IntroMethod.Invoke(obj, new object[] { });
 
-                MethodInfo PluginCT = MyType.GetMethod("PluginCategory");
-                String PCT = (String)PluginCT.Invoke(obj, new object[] { });
-                plugincategory = PCT;
+                MethodInfo CategoryMethod = MyType.GetMethod("PluginCategory");
+                plugincategory = (String)CategoryMethod.Invoke(obj, new object[] { });
 
                 // The image is optional: its own try keeps a missing or failing PluginImage from
                 // discarding the text details read above.
                 try
                 {
-                    MethodInfo PluginIG = MyType.GetMethod("PluginImage");
-                    Image pig = (Image)PluginIG.Invoke(obj, new object[] { });
-                    pluginimage = pig;
+                    MethodInfo ImageMethod = MyType.GetMethod("PluginImage");
+                    pluginimage = (Image)ImageMethod.Invoke(obj, new object[] { });
                 }
                 catch (Exception)
                 {
